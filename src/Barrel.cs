@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members, so attaching it changes no behaviour by itself.
+/// </summary>
+public class Barrel : MonoBehaviour {
+}

@@ -1,0 +1,74 @@
+using System.Collections;
+using UnityEngine;
+
+public class HowToController : MonoBehaviour
+{
+
+	private void Awake()
+	{
+		base.StartCoroutine(this.EnableControl());
+	}
+
+	private IEnumerator EnableControl()
+	{
+		yield return new WaitForSeconds(1f);
+		yield break;
+	}
+
+	private void Start()
+	{
+		this.gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		this.TutorialBackToMenu = this.gameDataManger.gameData.TutorialBackToMenu;
+		this.animationTarget = base.animation;
+		this.tipNames = new string[]
+		{
+			"tip01",
+			"tip02",
+			"tip03",
+			"tip04",
+			"tip05",
+			"tip06",
+			"tip07",
+			"tip08",
+			"tip10",
+			"tip11",
+			"end"
+		};
+		for (int i = 0; i < 11; i++)
+		{
+			base.animation[this.tipNames[i]].layer = 0;
+		}
+	}
+
+	private void NextTip()
+	{
+		this.t++;
+		if (this.t >= 11)
+		{
+			this.gameDataManger.gameData.TutorialPlayed = 1;
+			if (this.TutorialBackToMenu == 1)
+			{
+				Application.LoadLevel("MenuScene");
+			}
+			else
+			{
+				Application.LoadLevel("WeaponSceneLoading");
+			}
+			this.gameDataManger.Save();
+		}
+		else
+		{
+			this.animationTarget.Play(this.tipNames[this.t]);
+		}
+	}
+
+	private Animation animationTarget;
+
+	private GameDataManager gameDataManger;
+
+	private int t;
+
+	private string[] tipNames;
+
+	private int TutorialBackToMenu;
+}
