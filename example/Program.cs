@@ -41,7 +41,8 @@ public static class Program {
 				scene = Application.loadedLevelName;
 				Console.WriteLine("Scene loaded: " + scene);
 			}
-			string now = string.Join(", ", buttons.Where(b => b && b.activeInHierarchy).Select(b => b.name));
+			// The dialog is hidden by scaling it down to nothing.
+			string now = string.Join(", ", buttons.Where(b => b && b.activeInHierarchy && b.transform.lossyScale.x > 0.01f).Select(b => b.name));
 			if (now != shown && scene == "MenuScene") {
 				shown = now;
 				Console.WriteLine("Buttons showing: " + (now.Length > 0 ? now : "none"));

@@ -135,9 +135,9 @@ public class SkillsController : MonoBehaviour {
 		}
 		
 		
-		// The points can drop below zero in the frame before this check. When that happens the
-		// skill is ended and the bar shows a small negative value for that frame.
-		if(skillPoints < 0) {
+		// The points can reach or drop below zero in the frame before this check. When that happens
+		// the skill is ended and the bar shows a small negative value for that frame.
+		if(skillPoints <= 0) {
 			
 			// Setting the gate just below Time.time makes ResumeNormal enter its loop.
 			nextSkillTime = Time.time - Time.deltaTime;

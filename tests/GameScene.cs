@@ -208,6 +208,7 @@ public class GameScene {
 		stageClearObject.AddComponent<AudioSource>();
 		GameObject itemUp = new GameObject("ItemUp");
 		Anim(itemUp, "start");
+		itemUp.AddComponent<ItemUp>().meshRenderer = itemUp.AddComponent<SkinnedMeshRenderer>();
 
 		playerController = player.AddComponent<PlayerController>();
 		playerController.playerWeapons = weapons;

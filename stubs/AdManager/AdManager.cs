@@ -13,19 +13,13 @@ public class AdManager : MonoBehaviour {
 
 	public static AdManager Instance {
 		get {
-			// The object counts too: a fresh world may destroy it without its components.
-			if (!_instance || !_instance.gameObject) {
+			if (!_instance) {
 				GameObject go = new GameObject("AdManager");
 				DontDestroyOnLoad(go);
 				_instance = go.AddComponent<AdManager>();
 			}
 			return _instance;
 		}
-	}
-
-	// One that a scene or test placed itself is the one found.
-	void Awake () {
-		if (!_instance || !_instance.gameObject) _instance = this;
 	}
 
 	public void EnableAd () {

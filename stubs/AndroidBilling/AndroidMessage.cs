@@ -11,7 +11,7 @@ public class AndroidMessage : MonoBehaviour {
 
 	// The last dialog made, or null when there is none in this world.
 	public static AndroidMessage last {
-		get { return _last && _last.gameObject ? _last : null; }
+		get { return _last ? _last : null; }
 	}
 
 	public static AndroidMessage Create (string title, string message) {

@@ -8,18 +8,12 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour, n
 
 	public static T instance {
 		get {
-			// The object counts too: a fresh world may destroy it without its components.
-			if (!_instance || !_instance.gameObject) {
+			if (!_instance) {
 				GameObject go = new GameObject(typeof(T).Name);
 				DontDestroyOnLoad(go);
 				_instance = go.AddComponent<T>();
 			}
 			return _instance;
 		}
-	}
-
-	// One that a scene or test placed itself is the one found.
-	protected virtual void Awake () {
-		if (!_instance || !_instance.gameObject) _instance = this as T;
 	}
 }

@@ -68,8 +68,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum WrapMode { Once, Loop }
-
 	public enum QueueMode { CompleteOthers, PlayNow }
 
 	public class AnimationEvent {
@@ -80,7 +78,6 @@ namespace UnityEngine {
 
 	public class AnimationClip : Object {
 		public float length = 1f;
-		public WrapMode wrapMode = WrapMode.Once;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
 		public void AddEvent (AnimationEvent evt) {
@@ -101,7 +98,7 @@ namespace UnityEngine {
 
 	/// <summary>
 	/// Clips by name. A playing clip advances by the frame's time and its speed; an event that it
-	/// passes is sent to this object; a clip that is not looped stops at its end.
+	/// passes is sent to this object; a clip stops at its end.
 	/// </summary>
 	public class Animation : Behaviour {
 		public AnimationClip clip;
@@ -172,12 +169,8 @@ namespace UnityEngine {
 						SendMessage(evt.functionName, evt);
 				}
 				if (state.time >= state.length) {
-					if (state.clip.wrapMode == WrapMode.Loop && state.length > 0f) {
-						state.time %= state.length;
-					} else {
-						state.playing = false;
-						state.time = 0f;
-					}
+					state.playing = false;
+					state.time = 0f;
 				}
 			}
 		}

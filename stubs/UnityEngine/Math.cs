@@ -44,7 +44,6 @@ namespace UnityEngine {
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
@@ -63,10 +62,6 @@ namespace UnityEngine {
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) {
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
-		}
-
-		public static float Distance (Vector3 a, Vector3 b) {
-			return (a - b).magnitude;
 		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -131,8 +126,6 @@ namespace UnityEngine {
 		public static int FloorToInt (float f) { return (int)Math.Floor(f); }
 		public static float Floor (float f) { return (float)Math.Floor(f); }
 		public static float Abs (float f) { return Math.Abs(f); }
-		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 
 		public static float Clamp01 (float value) {

@@ -91,7 +91,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeField; } }
 
 		/// <summary>False for an inactive object or ancestor, and for a prefab (an object outside
@@ -279,15 +278,14 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Position, scale and parent. Rotation is kept but not applied: world position is the parent's
-	/// position plus the local position scaled by the parent's world scale.
+	/// Position, scale and parent, with no rotation (eulerAngles and right are only kept): world
+	/// position is the parent's position plus the local position scaled by the parent's world scale.
 	/// </summary>
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform parentField;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion rotation = Quaternion.identity;
 		public Vector3 eulerAngles;
 		Vector3 rightField = Vector3.right;
 
@@ -352,10 +350,6 @@ namespace UnityEngine {
 
 		public void Translate (Vector3 translation) {
 			position += translation;
-		}
-
-		public IEnumerator GetEnumerator () {
-			return children.ToList().GetEnumerator();
 		}
 
 		internal IEnumerable<Transform> Descendants () {

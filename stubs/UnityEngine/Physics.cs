@@ -9,10 +9,9 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1f;
 
 		public void AddForceAtPosition (Vector3 force, Vector3 position) {
-			velocity += force / mass;
+			velocity += force;
 		}
 	}
 

@@ -230,7 +230,6 @@ namespace UnityEngine {
 			Transform from = source.transform, to = copy.transform;
 			to.localPosition = from.localPosition;
 			to.localScale = from.localScale;
-			to.rotation = from.rotation;
 			to.eulerAngles = from.eulerAngles;
 			to.right = from.right;
 			map[source] = copy;
