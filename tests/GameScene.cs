@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static WorldTest;
 
 /// <summary>
 /// The game scene as a test sets it up: only the objects that the game scene's scripts look up,
@@ -34,24 +35,10 @@ public class GameScene {
 		return current;
 	}
 
-	static T Make<T> (string name, Transform parent = null) where T : Component, new() {
-		GameObject go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent;
-		return go.AddComponent<T>();
-	}
-
 	static GameObject Child (string name, Transform parent) {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
 		return go;
-	}
-
-	static Animation Anim (GameObject go, params string[] clips) {
-		Animation animation = go.AddComponent<Animation>();
-		foreach (string clip in clips)
-			animation.AddClip(new AnimationClip { length = 0.5f }, clip);
-		return animation;
 	}
 
 	/// <summary>A hidden mesh with its animation, as the menus' pieces are.</summary>
@@ -60,10 +47,6 @@ public class GameScene {
 		mesh.enabled = false;
 		animation = Anim(mesh.gameObject, "start", "clear", "retry", "menu", "continue", "resume");
 		return mesh;
-	}
-
-	static Music MusicObject (string name, Transform parent) {
-		return Make<AudioSource>(name, parent).gameObject.AddComponent<Music>();
 	}
 
 	static BoxCollider Box (GameObject go, Vector3 size) {

@@ -43,21 +43,21 @@ public abstract class WorldTest : IDisposable {
 		return go.AddComponent<GameDataManager>();
 	}
 
-	protected static T Make<T> (string name, Transform parent = null) where T : Component, new() {
+	internal static T Make<T> (string name, Transform parent = null) where T : Component, new() {
 		GameObject go = new GameObject(name);
 		if (parent != null)
 			go.transform.parent = parent;
 		return go.AddComponent<T>();
 	}
 
-	protected static Animation Anim (GameObject go, params string[] clips) {
+	internal static Animation Anim (GameObject go, params string[] clips) {
 		Animation animation = go.AddComponent<Animation>();
 		foreach (string clip in clips)
 			animation.AddClip(new AnimationClip { length = 0.5f }, clip);
 		return animation;
 	}
 
-	protected static Music MusicObject (string name, Transform parent = null) {
+	internal static Music MusicObject (string name, Transform parent = null) {
 		Music music = Make<AudioSource>(name, parent).gameObject.AddComponent<Music>();
 		return music;
 	}

@@ -6,8 +6,6 @@ using UM_GameAnalytics;
 namespace Umeng {
 	public static class Analytics {
 		public static void StartWithAppKeyAndChannelId (string appKey, string channelId) {
-			UmengLog.appKey = appKey;
-			UmengLog.channelId = channelId;
 			Debug.Log("Umeng (stand-in, nothing sent): started, channel " + channelId);
 		}
 
@@ -27,9 +25,7 @@ namespace Umeng {
 
 	public static class GA {
 		public enum PaySource {
-			AppStore = 1,
-			Alipay = 2,
-			Paypal = 8
+			AppStore = 1
 		}
 
 		public static void Pay (double cash, PaySource source, string item, int amount, double price) {

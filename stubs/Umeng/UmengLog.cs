@@ -5,16 +5,12 @@ using System.Collections.Generic;
 
 namespace UM_GameAnalytics {
 	public static class UmengLog {
-		public static string appKey;
-		public static string channelId;
 		// "adsClick", or "id/label" such as "coin_10000/end".
 		public static List<string> events = new List<string>();
 		// "item xamount for cash (source)" such as "Coin10000 x1 for 0.99 (AppStore)".
 		public static List<string> payments = new List<string>();
 
 		public static void Clear () {
-			appKey = null;
-			channelId = null;
 			events.Clear();
 			payments.Clear();
 		}
