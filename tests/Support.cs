@@ -17,9 +17,11 @@ public abstract class WorldTest : IDisposable {
 		MenuScene.loaded = false;
 	}
 
+	/// <summary>The engine logs a script's exception and goes on; here it fails the test.</summary>
 	public void Dispose () {
 		if (Directory.Exists(saveFolder))
 			Directory.Delete(saveFolder, true);
+		Xunit.Assert.DoesNotContain(Host.log, line => line.StartsWith("Error"));
 	}
 
 	protected string SavePath { get { return Path.Combine(saveFolder, "tankyWarData.dat"); } }
