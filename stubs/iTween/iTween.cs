@@ -25,10 +25,6 @@ public class iTween : MonoBehaviour {
 	float toVolume;
 
 	public static Hashtable Hash (params object[] args) {
-		if (args.Length % 2 != 0) {
-			Debug.LogError("Tween Error: Hash requires an even number of arguments!");
-			return null;
-		}
 		Hashtable table = new Hashtable(args.Length / 2);
 		for (int i = 0; i < args.Length; i += 2) {
 			table[args[i]] = args[i + 1];
@@ -37,10 +33,6 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void ScaleTo (GameObject target, Vector3 scale, float time) {
-		if (!target) {
-			Debug.LogError("iTween Error: ScaleTo needs a target.");
-			return;
-		}
 		StopKind(target, Scale);
 		if (time <= 0f) {
 			target.transform.localScale = scale;
@@ -55,16 +47,7 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void AudioTo (GameObject target, Hashtable args) {
-		if (!target) {
-			Debug.LogError("iTween Error: AudioTo needs a target.");
-			return;
-		}
 		AudioSource audioSource = target.GetComponent<AudioSource>();
-		if (!audioSource) {
-			Debug.LogError("iTween Error: AudioTo requires an AudioSource.");
-			return;
-		}
-		if (args == null) args = new Hashtable();
 		float volume = args.Contains("volume") ? System.Convert.ToSingle(args["volume"]) : audioSource.volume;
 		float time = args.Contains("time") ? System.Convert.ToSingle(args["time"]) : 1f;
 		StopKind(target, Audio);
