@@ -3,7 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// On the root of each weapon model, beside its weapon-type script. It paces the shots, plays the
-/// weapon's clips and sounds, heats the icon and deals the damage of a bullet that hit.
+/// weapon's clips and sounds, heats the icon and deals the damage of a bullet that hit, or of
+/// each stroke of the saw, which has no bullet.
 /// </summary>
 public class WeaponController : MonoBehaviour {
 
@@ -20,7 +21,7 @@ public class WeaponController : MonoBehaviour {
 	public float fireIntervalDecrementPerLevel = 0.01f;
 	// Heat added to the icon per shot.
 	public float heat = 0.5f;
-	// How far Fire0 looks for the enemy that was hit.
+	// How far Fire0 looks for the enemy that was hit; the saw's model sets its own short reach.
 	public float range = 20f;
 
 	public AudioClip fireAudio;
@@ -30,6 +31,7 @@ public class WeaponController : MonoBehaviour {
 	private float nextFireTime;
 	private bool slowMotion;
 	private bool isRocket;
+	private bool isSaw;
 
 	void Awake () {
 		GameDataManager gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
@@ -38,6 +40,8 @@ public class WeaponController : MonoBehaviour {
 		fireInterval = baseFireInterval - gameDataManager.gameData.fireRate_level * fireIntervalDecrementPerLevel;
 		// The rocket's FireProjectile starts its own muzzle flash.
 		isRocket = GetComponent<RocketScript>();
+		// The saw fires nothing: its own shots deal the hit.
+		isSaw = GetComponent<SawScript>();
 	}
 
 	// mode is 1 while moving and 2 while standing.
@@ -62,11 +66,15 @@ public class WeaponController : MonoBehaviour {
 		SendMessage("FireProjectile", SendMessageOptions.DontRequireReceiver);
 
 		iconScript.HeatUp(heat);
+		if (isSaw) {
+			Fire0();
+		}
 	}
 
 	/// <summary>
-	/// A bullet of this weapon hit an enemy: the nearest enemy (layer 9) in the line of fire takes
-	/// currentDamage. The weapon faces against the player's x scale, as the bullets fly.
+	/// A bullet of this weapon hit an enemy, or the saw struck: the nearest enemy (layer 9) in the
+	/// line of fire and within range takes currentDamage. The weapon faces against the player's x
+	/// scale, as the bullets fly.
 	/// </summary>
 	void Fire0 () {
 		int enemyMask = 1 << 9;

@@ -56,7 +56,7 @@ public class GameScene {
 	}
 
 	static void RegisterPrefabs () {
-		foreach (string weapon in new[] { "Pistol", "Rocket" }) {
+		foreach (string weapon in new[] { "Pistol", "Rocket", "Saw" }) {
 			GameObject model = Host.Prefab(weapon);
 			Child("Mesh", model.transform).AddComponent<SkinnedMeshRenderer>();
 			Transform muzzle = Child("Muzzle", model.transform).transform;
@@ -69,12 +69,14 @@ public class GameScene {
 				pistol.MuzzleflashPos = muzzle;
 				pistol.bulletPos = shell;
 				pistol.bullet_fPos = bullet;
-			} else {
+			} else if (weapon == "Rocket") {
 				RocketScript rocket = model.AddComponent<RocketScript>();
 				rocket.muzzleflahPos = muzzle;
 				rocket.bulletPos = bullet;
+			} else {
+				model.AddComponent<SawScript>();
 			}
-			model.AddComponent<WeaponController>();
+			model.AddComponent<WeaponController>().range = weapon == "Saw" ? 2f : 20f;
 			Host.RegisterResource("PlayerModels/" + weapon, model);
 
 			GameObject icon = Host.Prefab(weapon + "Icon");

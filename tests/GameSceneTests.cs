@@ -147,6 +147,19 @@ public class GameSceneTests : WorldTest {
 	}
 
 	[Fact]
+	public void TheSawHurtsOnlyWhatIsInItsReach () {
+		Save(d => d.slot1 = "Saw");
+		GameScene s = Started();
+		DamageProbe far = Target(new Vector3(-6f, 0f, 0f));
+		Host.SetKey("k", true);
+		Host.Run(1f);
+		Assert.Equal(0f, far.taken);
+		DamageProbe near = Target(new Vector3(-1.5f, 0f, 0f));
+		Host.Run(1f);
+		Assert.True(near.taken >= 40f);
+	}
+
+	[Fact]
 	public void HeatBuildsToAnOverheatThatStopsFiringUntilItCools () {
 		GameScene s = Started();
 		Transform overheat = GameObject.Find("Overheat").transform;
