@@ -31,17 +31,17 @@ public class BackGroundMove : MonoBehaviour {
 	}
 
 	void  Update (){
-		// The player position is sampled every two frames' worth of time. At 60 fps that is about
-		// every 0.033 s.
-		if(time<Time.time){
-				lastPlayerPos=player.position;
-				time = Time.time+2*Time.deltaTime;
-		}
 		playerVelocity = playerCon.playerVelocity;
 		// Layers stop when the player has not moved since the last sample or is paused, even if
 		// playerVelocity is not zero.
 		if(lastPlayerPos == player.position||playerCon.paused){
 			playerVelocity =Vector3.zero;
+		}
+		// The player position is sampled every two frames' worth of time. At 60 fps that is about
+		// every 0.033 s.
+		if(time<Time.time){
+				lastPlayerPos=player.position;
+				time = Time.time+2*Time.deltaTime;
 		}
 
 

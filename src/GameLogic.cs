@@ -144,11 +144,11 @@ public class GameLogic : MonoBehaviour
         }
 
         // isBossShow is static and is read only here, after the pause and howto checks. A signal
-        // raised while paused waits for the first unpaused frame, and with howto set it is never
-        // consumed.
-        if(PlayerController.isBossShow) {
+        // raised while paused or under chronosphere waits for the first frame without them, and
+        // with howto set it is never consumed.
+        if(PlayerController.isBossShow && !chronosphere) {
             // The flag is cleared and isBossTime set before SpawnBoss runs, so the signal is
-            // handled once even when SpawnBoss returns early under chronosphere.
+            // handled once.
             PlayerController.isBossShow = false;
             // isBossTime is private and nothing in this class resets it, so once a boss is
             // signalled the loop above stops spawning regular zombies for the life of this
@@ -161,8 +161,7 @@ public class GameLogic : MonoBehaviour
     }
 
     private void SpawnBoss() {
-        // Under chronosphere no boss appears, yet Update has already cleared isBossShow and set
-        // isBossTime.
+        // Under chronosphere no boss appears; Update keeps the signal until it is off.
         if (chronosphere)
             return;
 

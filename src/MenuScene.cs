@@ -55,10 +55,10 @@ public class MenuScene : MonoBehaviour {
 		if(!loaded){
 			loaded = true;
 		}
+		started = true;
 		yield return new WaitForSeconds(0.5f);
 		backgroundMusic.enabled = true;
 		mainAnim.Play("main");
-		started = true;
 		music.Play();
 
 		yield return new WaitForSeconds(0.1f);
@@ -85,7 +85,7 @@ public class MenuScene : MonoBehaviour {
 		if (level == 0){
 			gameDataManager.gameData = new GameData();
 			gameDataManager.Save();
-
+			LoadGame("WeaponSceneLoading");
 		}else{
 			newGameConfirm.SetActive(true);
 			iTween.ScaleTo(newGameConfirm, Vector3.one * 2f, 0.2f);

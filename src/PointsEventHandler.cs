@@ -113,7 +113,7 @@ public class PointsEventHandler : MonoBehaviour {
 		userPoints = int.Parse(points);
 		if(userPoints>0)
 		{
-			ExchangeCoin(userPoints);
+			SpendPoints();
 		}
 	}
 	

@@ -54,7 +54,13 @@ public class GameSceneTests : WorldTest {
 		Assert.False(s.playerController.paused);
 
 		Host.SetKey("right", true);
-		Host.Run(1.3f);
+		Host.Run(1.25f);
+		// Steady walking moves the layers on every frame, the sampling frames too.
+		for (int frame = 0; frame < 3; frame++) {
+			float patch = s.backpatches[0].localPosition.x;
+			Host.Step();
+			Assert.NotEqual(patch, s.backpatches[0].localPosition.x);
+		}
 		Host.SetKey("right", false);
 		Assert.True(s.player.transform.localScale.x < 0f);
 		Assert.Equal(new[] { "M7", "M8" }, new[] { s.distance.digit1.spriteName, s.distance.digit2.spriteName });

@@ -26,6 +26,14 @@ public class MenuTests : WorldTest {
 		Host.Run(2.5f);
 		Assert.True(menu.optionButton.activeSelf && menu.resumeButton.activeSelf && menu.newGameButton.activeSelf);
 		Assert.Contains("360 banner", AdManager.Instance.shown);
+
+		// A touch while the menu opens starts no second intro.
+		LoadMenu();
+		Host.SetTouches(new Touch { phase = TouchPhase.Began });
+		Host.Run(0.3f);
+		Host.SetTouches();
+		Host.Run(3f);
+		Assert.Equal(new[] { menu.doorAudio, menu.shootAudio }, menu.audioSource.oneShots);
 	}
 
 	[Fact]
@@ -56,6 +64,15 @@ public class MenuTests : WorldTest {
 		Assert.Equal("WeaponSceneLoading", Application.loadedLevelName);
 		Host.Run(0.2f);
 		Assert.Equal("WeaponScene", Application.loadedLevelName);
+
+		// With no saved level there is nothing to confirm: New Game starts at once.
+		Save(d => { d.level = 0; d.money = 7; });
+		LoadMenu();
+		Host.Run(3.5f);
+		Tap(Button("NewGame"));
+		Host.Run(0.5f);
+		Assert.Equal("WeaponSceneLoading", Application.loadedLevelName);
+		Assert.Equal(1200, Saved().money);
 	}
 
 	[Fact]

@@ -119,9 +119,16 @@ public class StoreTests : WorldTest {
 
 		points.SendMessage("QueryPointsHandler", "0");
 		Assert.Equal(1200, Saved().money);
+		// Points pay out once the offer wall has consumed them, not on each query.
 		points.SendMessage("QueryPointsHandler", "3");
+		points.SendMessage("QueryPointsHandler", "3");
+		Assert.Equal(1200, Saved().money);
+		Assert.Contains("SpendPoints......", Host.log);
+		points.SendMessage("SpendPointsHandler", "yes");
 		Assert.Equal(1260, Saved().money);
 		Assert.Equal("Points Reward", AndroidMessage.last.title);
+		points.SendMessage("SpendPointsHandler", "yes");
+		Assert.Equal(1260, Saved().money);
 	}
 
 	[Fact]

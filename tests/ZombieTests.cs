@@ -108,6 +108,18 @@ public class ZombieTests : WorldTest {
 	}
 
 	[Fact]
+	public void ABossSignalledUnderTheChronosphereComesWhenItEnds () {
+		Begin();
+		scene.gameLogic.maxEnemyNumber = 0;
+		scene.player.SendMessage("Chronosphere");
+		MovePlayer(76f);
+		Host.Run(1f);
+		Assert.Empty(Zombies());
+		Assert.True(RunUntil(() => Zombies().Length == 1, 4f));
+		Assert.Equal(2f, Mathf.Abs(Zombies()[0].transform.localScale.x));
+	}
+
+	[Fact]
 	public void StageClearRanksSavesTheLevelAndMoneyAndGoesOn () {
 		Begin();
 		ClearStage();
