@@ -8,14 +8,14 @@ public class BackgroundController : MonoBehaviour {
 	private float step;
 
 	public bool howto;
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	private int level;
 
 	void Awake(){
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
 		// Themes repeat every 20 levels, so level 23 gives 3 and the Steelmaking scene. A negative
 		// level gives a negative remainder and matches no branch, so nothing loads.
-		level = gameDataManger.gameData.level%20;
+		level = gameDataManager.gameData.level%20;
 		// When howto is set, or no branch matches, step stays 0, and crossing a wall moves both
 		// walls to the same x.
 		if(!howto)
@@ -43,7 +43,7 @@ public class BackgroundController : MonoBehaviour {
 		}
 	}
 	private void LoadBackGround(){
-		if(!gameDataManger.gameData.endLessScene){
+		if(!gameDataManager.gameData.endLessScene){
 			if(level>=0&&level<=4){
 				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/SteelmakingSceneWall",typeof(GameObject))) as GameObject;
 				// Each theme has its own wall spacing, and the endless branch repeats the same

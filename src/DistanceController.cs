@@ -9,7 +9,7 @@ public class DistanceController : MonoBehaviour {
 	private PlayerController playerController;
 	
 	//	a reference to the gameDataManager
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	/// <summary>
 	/// Last value drawn; the display is rebuilt only when this changes, so sprites are not
 	/// reassigned every frame.
@@ -29,7 +29,7 @@ public class DistanceController : MonoBehaviour {
 		playerController = GetComponent<PlayerController>();
 		
 		// Needs an object tagged "GameDataManager" in the scene, or Start fails.
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
 		
 		// Draws once at startup so the digits reflect 0 before the first change is seen.
 		UpdateDistanceDisplay();
@@ -40,7 +40,7 @@ public class DistanceController : MonoBehaviour {
 	//	use lateUpdate to make sure that the display always gets updated after the object/player has moved (deal with the update order problem)
 	private void LateUpdate()
 	{
-		if (gameDataManger.gameData.endLessScene)
+		if (gameDataManager.gameData.endLessScene)
 		{
 			if (dis != playerController.currentDistance)
 			{

@@ -15,7 +15,7 @@ public class GameOver : MonoBehaviour {
 	public GameObject music;
 	public GameObject menuButton;
 	public GameObject retryButton;
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	private GameObject weaponButton;
 	
 	private int level;
@@ -29,7 +29,7 @@ public class GameOver : MonoBehaviour {
 		
 		mask = GameObject.Find("Color Mask").transform;
 		weaponButton = GameObject.FindWithTag("WeaponButton");
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
 		recoverDollar.transform.localScale = Vector3.one * 0.001f;
 		noGold.transform.localScale = Vector3.one * 0.001f;
 		recoverDollar.SetActive(false);
@@ -60,7 +60,7 @@ public class GameOver : MonoBehaviour {
 		recoverDollar.SetActive(true);
 		iTween.ScaleTo(recoverDollar, Vector3.one, 0.5f);
 		
-		gameDataManger.Save();
+		gameDataManager.Save();
 	}
 	
 	void Retry() {
@@ -83,9 +83,9 @@ public class GameOver : MonoBehaviour {
 	IEnumerator RecoverButton() {
 		btnSound.Play();
 		menuAnim.Play("menu");
-		if(gameDataManger.gameData.money >= 5000) {
-			gameDataManger.gameData.money -= 5000;
-			gameDataManger.Save();
+		if(gameDataManager.gameData.money >= 5000) {
+			gameDataManager.gameData.money -= 5000;
+			gameDataManager.Save();
 			playerScript.enabled = true;
 			playerScript.SendMessage("ResetStatus");
 			bloodMesh.enabled = false;

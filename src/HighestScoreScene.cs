@@ -7,10 +7,10 @@ public class HighestScoreScene : MonoBehaviour
 	private void Start()
 	{
 		this.music.Play();
-		this.gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		this.firstScore = this.gameDataManger.gameData.endLessSceneDistance0;
-		this.secondScore = this.gameDataManger.gameData.endLessSceneDistance1;
-		this.thirdScore = this.gameDataManger.gameData.endLessSceneDistance2;
+		this.gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		this.firstScore = this.gameDataManager.gameData.endLessSceneDistance0;
+		this.secondScore = this.gameDataManager.gameData.endLessSceneDistance1;
+		this.thirdScore = this.gameDataManager.gameData.endLessSceneDistance2;
 		this.newRecord = this.highestAnim.transform.Find("newRecord");
 		this.newRecord.gameObject.SetActive(false);
 		this.firstRecord.SetActive(false);
@@ -29,10 +29,10 @@ public class HighestScoreScene : MonoBehaviour
 		base.StartCoroutine(this.SecondRecord());
 		yield return new WaitForSeconds(0.2f);
 		base.StartCoroutine(this.ThirdRecord());
-		if (this.firstScore > this.gameDataManger.gameData.endLessSceneDistance)
+		if (this.firstScore > this.gameDataManager.gameData.endLessSceneDistance)
 		{
-			this.gameDataManger.gameData.endLessSceneDistance = this.firstScore;
-			this.gameDataManger.Save();
+			this.gameDataManager.gameData.endLessSceneDistance = this.firstScore;
+			this.gameDataManager.Save();
 			this.newRecord.gameObject.SetActive(true);
 			this.highestAnim.Play("highestscore");
 		}
@@ -117,7 +117,7 @@ public class HighestScoreScene : MonoBehaviour
 		}
 	}
 
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 
 	private int firstScore;
 

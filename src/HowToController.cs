@@ -17,8 +17,8 @@ public class HowToController : MonoBehaviour
 
 	private void Start()
 	{
-		this.gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		this.TutorialBackToMenu = this.gameDataManger.gameData.TutorialBackToMenu;
+		this.gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		this.TutorialBackToMenu = this.gameDataManager.gameData.TutorialBackToMenu;
 		this.animationTarget = base.animation;
 		this.tipNames = new string[]
 		{
@@ -45,7 +45,7 @@ public class HowToController : MonoBehaviour
 		this.t++;
 		if (this.t >= 11)
 		{
-			this.gameDataManger.gameData.TutorialPlayed = 1;
+			this.gameDataManager.gameData.TutorialPlayed = 1;
 			if (this.TutorialBackToMenu == 1)
 			{
 				Application.LoadLevel("MenuScene");
@@ -54,7 +54,7 @@ public class HowToController : MonoBehaviour
 			{
 				Application.LoadLevel("WeaponSceneLoading");
 			}
-			this.gameDataManger.Save();
+			this.gameDataManager.Save();
 		}
 		else
 		{
@@ -64,7 +64,7 @@ public class HowToController : MonoBehaviour
 
 	private Animation animationTarget;
 
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 
 	private int t;
 

@@ -18,7 +18,7 @@ public class ShopScene : MonoBehaviour {
 	
 	
 	private GoogleIAP googleiap;
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	private int money;
 	private string[] skuArray;
 	
@@ -30,10 +30,10 @@ public class ShopScene : MonoBehaviour {
 	
 
 	void Start (){
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
 		googleiap = transform.GetComponent<GoogleIAP>();
 		
-		money = gameDataManger.gameData.money;
+		money = gameDataManager.gameData.money;
 		
 		music.Play();
 		shopAnim.SetActive(false);
@@ -153,8 +153,8 @@ public class ShopScene : MonoBehaviour {
 		
 		
 		MoneyDisplay(moneyUIsprite, money, "D");
-		gameDataManger.gameData.money = money;
-		gameDataManger.Save();
+		gameDataManager.gameData.money = money;
+		gameDataManager.Save();
 		
 	
 		

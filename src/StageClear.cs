@@ -28,7 +28,7 @@ public class StageClear : MonoBehaviour {
 	public Texture2D goldCup;
 	public PlayerController playerScript;
 	public GameObject music;
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	public AudioClip stageClearAudio;
 	public AudioClip cupAudio;
 	public AudioClip btnClip;
@@ -39,8 +39,8 @@ public class StageClear : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		levelsum = gameDataManger.gameData.levelsum;
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		levelsum = gameDataManager.gameData.levelsum;
 		mask = GameObject.Find("Color Mask").transform;
 	}
 
@@ -91,8 +91,8 @@ public class StageClear : MonoBehaviour {
 		// saves nothing.
 		levelsum++;
 		level = levelsum % 4;
-		gameDataManger.gameData.levelsum = levelsum;
-		gameDataManger.Save();
+		gameDataManager.gameData.levelsum = levelsum;
+		gameDataManager.Save();
 	}
 
 	void NextStage(){

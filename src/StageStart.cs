@@ -15,13 +15,13 @@ public class StageStart : MonoBehaviour {
 	public SkinnedMeshRenderer numberMesh2;
 	public Texture2D[] digits;
 	public PlayerController playerScript;
-	private GameDataManager gameDataManger;
+	private GameDataManager gameDataManager;
 	private bool isEndlessModel;
 
 	// Use this for initialization
 	void Start () {
-		gameDataManger = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		isEndlessModel = gameDataManger.gameData.endLessScene;
+		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		isEndlessModel = gameDataManager.gameData.endLessScene;
 		// With howto set, no intro runs, and nothing shown here clears playerScript.paused.
 		if(!howto){
 			StartCoroutine(NewStage());			

@@ -17,14 +17,14 @@ public class ZombieAttack : MonoBehaviour
 	/// 攻击伤害 
 	/// </summary>
 	float damageAI;
-	GameDataManager gameDataManger;
+	GameDataManager gameDataManager;
 	bool isEndLessModel;
 	void Start()
 	{
 		//获得对象的Transform属性
 		playerTransform = GameObject.FindWithTag("Player").transform;
-		gameDataManger=GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		isEndLessModel=gameDataManger.gameData.endLessScene;
+		gameDataManager=GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
+		isEndLessModel=gameDataManager.gameData.endLessScene;
 		thisTransform = transform;
 	}
 
