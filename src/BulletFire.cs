@@ -46,9 +46,9 @@ public class BulletFire : MonoBehaviour {
 		
 	}
 	
-	public void CloseComponent(bool iscolse){
-		boxCollider.enabled = iscolse;
-		childMeshRenderer.enabled = iscolse;
+	public void CloseComponent(bool enable){
+		boxCollider.enabled = enable;
+		childMeshRenderer.enabled = enable;
 	}
 
 }

@@ -59,15 +59,15 @@ public class GoogleIAP : MonoBehaviour
 		if (billingResult.isSuccess)
 		{
 			SA_Singleton<AndroidInAppPurchaseManager>.instance.retrieveProducDetails();
-			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", new DataEventHandlerFunction(this.OnRetriveProductsFinised));
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", new DataEventHandlerFunction(this.OnRetrieveProductsFinished));
 		}
 		Debug.Log("Connection Responce" + billingResult.response.ToString() + " " + billingResult.message);
 	}
 
-	private void OnRetriveProductsFinised(CEvent e)
+	private void OnRetrieveProductsFinished(CEvent e)
 	{
 		BillingResult billingResult = e.data as BillingResult;
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.removeEventListener("on_retrieve_produc_finished", new DataEventHandlerFunction(this.OnRetriveProductsFinised));
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.removeEventListener("on_retrieve_produc_finished", new DataEventHandlerFunction(this.OnRetrieveProductsFinished));
 		if (billingResult.isSuccess)
 		{
 			GoogleIAP._isInited = true;

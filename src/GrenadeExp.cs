@@ -57,7 +57,7 @@ public class GrenadeExp : MonoBehaviour
 			}
 			exploded = true;
 			CloseComponent(false);
-			CastExplossionDamage();
+			CastExplosionDamage();
 			// Spawns the blast 1.2 above the grenade. The pooled object is handed back after 0.85
 			// s.
 			GameObject explosion = gamePool.InitializeExplosion(transform.position + new Vector3(0, 1.2f, -0.2f));
@@ -73,7 +73,7 @@ public class GrenadeExp : MonoBehaviour
 	/// Damage comes from the player's current weapon when the grenade explodes, not when it was
 	/// thrown. Only layer 9 is hit.
 	/// </summary>
-	private void CastExplossionDamage() {
+	private void CastExplosionDamage() {
 		currentWeapon = playerController.currentWeapon;
 		weaponController = playerController.playerWeapons[currentWeapon].GetChild(0).GetComponent <WeaponController> ();
 		int enemyMask = 1 << 9;
@@ -95,8 +95,8 @@ public class GrenadeExp : MonoBehaviour
 		mainCamera.SendMessage("ExpShake");
 	}
 	
-	public void CloseComponent(bool iscolse){
-		boxCollider.enabled = iscolse;
-		transform.GetChild(0).gameObject.SetActive(iscolse);
+	public void CloseComponent(bool enable){
+		boxCollider.enabled = enable;
+		transform.GetChild(0).gameObject.SetActive(enable);
 	}
 }

@@ -82,7 +82,7 @@ public class HighestScoreScene : MonoBehaviour
 		yield break;
 	}
 
-	private void DistanceDisplay(UISprite[] uisprite, int distanceRecord,string m)
+	private void DistanceDisplay(UISprite[] uisprite, int distanceRecord,string spritePrefix)
 	{
 		// Slot 5 holds the leading digit, lower slots hold the following digits
 		int[] digits = new int[] { -1, -1, -1, -1, -1, -1 };
@@ -107,7 +107,7 @@ public class HighestScoreScene : MonoBehaviour
 			if (digits[i] >= 0)
 			{
 				uisprite[i].enabled = true;
-				uisprite[i].spriteName = m + digits[i].ToString();
+				uisprite[i].spriteName = spritePrefix + digits[i].ToString();
 				uisprite[i].MakePixelPerfect();
 			}
 			else

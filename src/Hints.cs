@@ -5,9 +5,9 @@ public class Hints : MonoBehaviour
 {
 	private void Start()
 	{
-		GameObject gameObject = GameObject.Find("Player");
-		this.playerScript = gameObject.GetComponent<PlayerController>();
-		this.skillController = gameObject.GetComponent<SkillsController>();
+		GameObject player = GameObject.Find("Player");
+		this.playerScript = player.GetComponent<PlayerController>();
+		this.skillController = player.GetComponent<SkillsController>();
 		this.mask = GameObject.Find("Color Mask").transform;
 	}
 

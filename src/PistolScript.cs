@@ -76,7 +76,7 @@ public class PistolScript :MonoBehaviour {
 	private IEnumerator CreateBullet ()
 	{
 		Transform bullet_f=gamePool.InitializeBullet_f(bullet_fPos.position).transform;
-		BulletFire bulleFire = bullet_f.GetComponent<BulletFire>();
+		BulletFire bulletFire = bullet_f.GetComponent<BulletFire>();
 		float y0 = Random.Range(-0.3f, 0.3f);
 		// Direction and velocity share one vector, so the sprite points along its flight; with
 		// scale x 1 and velocity 20 it travels toward -x.
@@ -84,13 +84,13 @@ public class PistolScript :MonoBehaviour {
 		bullet_f.rigidbody.velocity=new Vector3(-thisTransform.parent.parent.localScale.x*bullet_fVelocity,y0,0f);
 		yield return new WaitForSeconds(1.0f);
 		// After 1 s the BulletFire component is closed, and the bullet is pooled 0.5 s later.
-		bulleFire.CloseComponent(false);
+		bulletFire.CloseComponent(false);
 		yield return new WaitForSeconds(0.5f);
 		gamePool.KillBullet_f(bullet_f.gameObject);
 		// Orientation and component are reset after pooling so the next use starts facing +x and
 		// active.
 		bullet_f.right=Vector3.right;
-		bulleFire.CloseComponent(true);
+		bulletFire.CloseComponent(true);
 	}
 	
 	/// <summary>

@@ -33,7 +33,7 @@ public class PointsEventHandler : MonoBehaviour {
 		}
 
 		yield return new WaitForSeconds(2);
-		QuertPoints();
+		QueryPoints();
 	}
 
 	static int userPoints=0; //暂时积分
@@ -54,8 +54,8 @@ public class PointsEventHandler : MonoBehaviour {
 	}
 	
 	// 查询用户积分
-	public void QuertPoints() {
-		Debug.Log("QuertPoints.........");
+	public void QueryPoints() {
+		Debug.Log("QueryPoints.........");
 		
 		#if UNITY_ANDROID
 		if(Application.platform == RuntimePlatform.Android)
@@ -103,7 +103,7 @@ public class PointsEventHandler : MonoBehaviour {
 		Debug.Log("Points Closed........");
 		
 		// update data
-		QuertPoints();
+		QueryPoints();
 	}
 	
 	// queryPoints Result

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class QuitScript : MonoBehaviour {
 
-	GameObject gameData;
-	AndeoidKeyScript andKSpt;
+	GameObject gameDataObject;
+	AndeoidKeyScript androidKeyScript;
 
 	// Use this for initialization
 	void Start () {
-		gameData = GameObject.FindWithTag("GameDataManager");
-		andKSpt = gameData.GetComponent<AndeoidKeyScript>();
+		gameDataObject = GameObject.FindWithTag("GameDataManager");
+		androidKeyScript = gameDataObject.GetComponent<AndeoidKeyScript>();
 	}
 	
 	void YesQuit (){
@@ -17,8 +17,8 @@ public class QuitScript : MonoBehaviour {
 
 	void NoQuit (){
 		Application.CancelQuit();
-		Time.timeScale = andKSpt.currentTimeScale;
-		gameData.SendMessage("MusicPlay");
+		Time.timeScale = androidKeyScript.currentTimeScale;
+		gameDataObject.SendMessage("MusicPlay");
 		gameObject.SetActive(false);
 	}
 

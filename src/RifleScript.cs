@@ -68,18 +68,18 @@ public class RifleScript :MonoBehaviour
 	private IEnumerator CreateBullet ()
 	{
 		Transform bullet_f=  gamePool.InitializeBullet_f(bullet_fPos.position).transform;
-		BulletFire bulleFire = bullet_f.GetComponent<BulletFire>();
+		BulletFire bulletFire = bullet_f.GetComponent<BulletFire>();
 		float y0 = BulletY0Range();
 		// Heading and velocity share one vector, so spread y0 tilts both the sprite and the path.
 		bullet_f.right=new Vector3(-thisTransform.parent.parent.localScale.x*bullet_fVelocity,y0,0);
 		bullet_f.rigidbody.velocity=new Vector3(-thisTransform.parent.parent.localScale.x*bullet_fVelocity,y0,0);
 		yield return new WaitForSeconds(1.0f);
 		// After 1 s the bullet's component is closed; 0.5 s later the bullet is pooled and reset.
-		bulleFire.CloseComponent(false);
+		bulletFire.CloseComponent(false);
 		yield return new WaitForSeconds(0.5f);
 		gamePool.KillBullet_f(bullet_f.gameObject);
 		bullet_f.right=Vector3.right;
-		bulleFire.CloseComponent(true);
+		bulletFire.CloseComponent(true);
 	}
 	
 	/// <summary>

@@ -59,7 +59,7 @@ public class RocketExp : MonoBehaviour
 
 			exploded = true;
 			CloseComponent(false);
-			CastExplossionDamage();
+			CastExplosionDamage();
 			// Spawns the blast 0.2 above the rocket. The pooled object is handed back after 0.85
 			// s.
 			GameObject explosion = gamePool.InitializeExplosion(transform.position + new Vector3(0, 0.2f, -0.2f));
@@ -74,7 +74,7 @@ public class RocketExp : MonoBehaviour
 	/// <summary>
 	/// Damage comes from the player's current weapon when the rocket explodes. Only layer 9 is hit.
 	/// </summary>
-	private void CastExplossionDamage() {
+	private void CastExplosionDamage() {
 		currentWeapon = playerController.currentWeapon;
 		weaponController = playerController.playerWeapons[currentWeapon].GetChild(0).GetComponent <WeaponController> ();
 		int enemyMask = 1 << 9;
@@ -96,8 +96,8 @@ public class RocketExp : MonoBehaviour
 		mainCamera.SendMessage("ExpShake");
 	}
 	
-	public void CloseComponent(bool iscolse){
-		boxCollider.enabled = iscolse;
-		transform.GetChild(0).gameObject.SetActive(iscolse);
+	public void CloseComponent(bool enable){
+		boxCollider.enabled = enable;
+		transform.GetChild(0).gameObject.SetActive(enable);
 	}
 }

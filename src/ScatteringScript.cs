@@ -77,13 +77,13 @@ public class ScatteringScript : MonoBehaviour {
 	private IEnumerator CreateBullet()
 	{
 		GameObject[] bullet_f = new GameObject[5]; 
-		BulletFire[] bulleFire = new BulletFire[5];
+		BulletFire[] bulletFire = new BulletFire[5];
 		
 		// Each pellet aims at ±20 on x with y between -3.6 and 3.6; speed is then scaled by 1 to
 		// 2.
 		for (int i = 0; i < 5; i++) {
 			bullet_f[i] = gamePool.InitializeBullet_f(bullet_fPos.position);
-			bulleFire[i] = bullet_f[i].GetComponent<BulletFire>();
+			bulletFire[i] = bullet_f[i].GetComponent<BulletFire>();
 			
 			var y0 = Random.Range(-3.6f , 3.6f);
 			bullet_f[i].transform.right = new Vector3(-thisTransform.parent.parent.localScale.x * bullet_fVelocity, y0, 0);
@@ -96,7 +96,7 @@ public class ScatteringScript : MonoBehaviour {
 		for (int i = 0; i < 5; i++) {
 			// After 1 s pellets get CloseComponent(false), then 0.2 s later are pooled and reset
 			// to face right with CloseComponent(true).
-			bulleFire[i].CloseComponent(false);
+			bulletFire[i].CloseComponent(false);
 		}
 		
 		yield return new WaitForSeconds(.2f);
@@ -104,7 +104,7 @@ public class ScatteringScript : MonoBehaviour {
 		for (int i = 0; i < 5; i++) {
 			gamePool.KillBullet_f(bullet_f[i]);
 			bullet_f[i].transform.right = Vector3.right;
-			bulleFire[i].CloseComponent(true);
+			bulletFire[i].CloseComponent(true);
 		}
 	}
 }

@@ -217,7 +217,7 @@ public class ShopScene : MonoBehaviour {
 	
 
 	
-	public void MoneyDisplay(UISprite[]uisprite, int money, string m ) {
+	public void MoneyDisplay(UISprite[]uisprite, int money, string spritePrefix ) {
 		int digit7 = -1;
 		int digit6 = -1;
 		int digit5 = -1;
@@ -309,7 +309,7 @@ public class ShopScene : MonoBehaviour {
 
 			if(digit2 >= 0) {
 				uisprite[0].enabled = true;
-				uisprite[0].spriteName = m + digit2.ToString();
+				uisprite[0].spriteName = spritePrefix + digit2.ToString();
 				uisprite[0].MakePixelPerfect();
 			} else {
 				uisprite[0].enabled = false;
@@ -318,7 +318,7 @@ public class ShopScene : MonoBehaviour {
 			
 			if(digit3 >= 0) {
 				uisprite[1].enabled = true; 
-				uisprite[1].spriteName = m + digit3.ToString();
+				uisprite[1].spriteName = spritePrefix + digit3.ToString();
 				uisprite[1].MakePixelPerfect();
 			} else {
 				uisprite[1].enabled = false;
@@ -327,7 +327,7 @@ public class ShopScene : MonoBehaviour {
 			
 			if(digit4 >= 0) {
 				uisprite[2].enabled = true; 
-				uisprite[2].spriteName = m + digit4.ToString();
+				uisprite[2].spriteName = spritePrefix + digit4.ToString();
 				uisprite[2].MakePixelPerfect();
 			} else {
 				uisprite[2].enabled = false;
@@ -336,7 +336,7 @@ public class ShopScene : MonoBehaviour {
 			
 			if(digit5 >= 0) {
 				uisprite[3].enabled = true; 
-				uisprite[3].spriteName = m + digit5.ToString();
+				uisprite[3].spriteName = spritePrefix + digit5.ToString();
 				uisprite[3].MakePixelPerfect();
 			} else {
 				uisprite[3].enabled = false;
@@ -345,7 +345,7 @@ public class ShopScene : MonoBehaviour {
 			
 			if(digit6 >= 0) {
 				uisprite[4].enabled = true; 
-				uisprite[4].spriteName = m + digit6.ToString();
+				uisprite[4].spriteName = spritePrefix + digit6.ToString();
 				uisprite[4].MakePixelPerfect();
 			} else {
 				uisprite[4].enabled = false;
@@ -354,7 +354,7 @@ public class ShopScene : MonoBehaviour {
 			
 			if(digit7 >= 0) {
 				uisprite[5].enabled = true; 
-				uisprite[5].spriteName = m + digit7.ToString();
+				uisprite[5].spriteName = spritePrefix + digit7.ToString();
 				uisprite[5].MakePixelPerfect();
 			} else {
 				uisprite[5].enabled = false;

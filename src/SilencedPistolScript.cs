@@ -84,7 +84,7 @@ public class SilencedPistolScript : MonoBehaviour {
 	private IEnumerator CreateBullet()
 	{
 		GameObject bullet_f = gamePool.InitializeBullet_f(bullet_fPos.position);
-		BulletFire bulleFire = bullet_f.GetComponent<BulletFire>();
+		BulletFire bulletFire = bullet_f.GetComponent<BulletFire>();
 		// A narrow ±0.3 spread on y against 20 on x keeps the shot nearly straight.
 		var y0 = Random.Range(-0.3f , 0.3f);
 		bullet_f.transform.right = new Vector3(-thisTransform.parent.parent.localScale.x * bullet_fVelocity, y0, 0);
@@ -92,12 +92,12 @@ public class SilencedPistolScript : MonoBehaviour {
 		bullet_f.rigidbody.velocity = new Vector3(-thisTransform.parent.parent.localScale.x * bullet_fVelocity, y0, 0);
 		yield return new WaitForSeconds (1f);
 		
-		bulleFire.CloseComponent(false);
+		bulletFire.CloseComponent(false);
 		yield return new WaitForSeconds(.5f);
 		
 		// The bullet's rotation is reset so a reused one does not start tilted.
 		gamePool.KillBullet_f(bullet_f);
 		bullet_f.transform.right = Vector3.right;
-		bulleFire.CloseComponent(true);
+		bulletFire.CloseComponent(true);
 	}
 }

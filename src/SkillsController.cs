@@ -34,8 +34,8 @@ public class SkillsController : MonoBehaviour {
 	public Transform centerTop;
 	public Transform centerBottom;
 	
-	private Vector3 centerTopSceen;
-	private Vector3 centerBottomSceen;
+	private Vector3 centerTopScreen;
+	private Vector3 centerBottomScreen;
 	
 	
 	
@@ -74,11 +74,11 @@ public class SkillsController : MonoBehaviour {
 	public int skillStatus;
 	
 	
-	private PlayerController playercontroller;
+	private PlayerController playerController;
 	
 	void Awake () {
 
-		playercontroller = GetComponent<PlayerController>();
+		playerController = GetComponent<PlayerController>();
 		
 		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
 		
@@ -101,8 +101,8 @@ public class SkillsController : MonoBehaviour {
 		mainCamera = GameObject.FindWithTag("MainCamera");
 		mainCameraTransform = mainCamera.transform;
 		
-		centerTopSceen = mainCamera.camera.WorldToScreenPoint(centerTop.position);
-		centerBottomSceen = mainCamera.camera.WorldToScreenPoint(centerBottom.position);
+		centerTopScreen = mainCamera.camera.WorldToScreenPoint(centerTop.position);
+		centerBottomScreen = mainCamera.camera.WorldToScreenPoint(centerBottom.position);
 		
 		bulletTimeButtonAn = bulletTimeButton.GetComponentInChildren<UISpriteAnimation>();
 		chronoButtonAn = chronosphereButton.GetComponentInChildren<UISpriteAnimation>();
@@ -228,7 +228,7 @@ public class SkillsController : MonoBehaviour {
 				// The cancel area is the screen rectangle between the two markers. centerBottom
 				// has to be below and to the left of centerTop on screen. The rectangle is
 				// measured once in Start, so it does not follow any later camera movement.
-				if(t.position.y > centerBottomSceen.y && t.position.y < centerTopSceen.y  &&  t.position.x > centerBottomSceen.x &&  t.position.x < centerTopSceen.x ) {
+				if(t.position.y > centerBottomScreen.y && t.position.y < centerTopScreen.y  &&  t.position.x > centerBottomScreen.x &&  t.position.x < centerTopScreen.x ) {
 					
 					// Only a touch that begins in this frame counts, so holding a finger there
 					// does not keep cancelling.
@@ -284,7 +284,7 @@ public class SkillsController : MonoBehaviour {
 	
 	private void BulletTime () {
 		
-		if(dead  || playercontroller.paused) return;
+		if(dead  || playerController.paused) return;
 		
 		
 		// Pressing the active skill again turns it off, and the code below then turns it back on
@@ -361,7 +361,7 @@ public class SkillsController : MonoBehaviour {
 	
 	private void Chronosphere () {
 		
-		if(dead  || playercontroller.paused) return;
+		if(dead  || playerController.paused) return;
 		
 		if(skillStatus == 2) {
 			nextSkillTime = Time.time - Time.deltaTime;

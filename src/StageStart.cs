@@ -16,12 +16,12 @@ public class StageStart : MonoBehaviour {
 	public Texture2D[] digits;
 	public PlayerController playerScript;
 	private GameDataManager gameDataManager;
-	private bool isEndlessModel;
+	private bool isEndLessScene;
 
 	// Use this for initialization
 	void Start () {
 		gameDataManager = GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		isEndlessModel = gameDataManager.gameData.endLessScene;
+		isEndLessScene = gameDataManager.gameData.endLessScene;
 		// With howto set, no intro runs, and nothing shown here clears playerScript.paused.
 		if(!howto){
 			StartCoroutine(NewStage());			
@@ -38,7 +38,7 @@ public class StageStart : MonoBehaviour {
 		stageAnim.Play("start");
 		yield return new WaitForSeconds(0.30f);
 		// Endless mode shows the stage banner without a number.
-		if(!isEndlessModel){
+		if(!isEndLessScene){
 			if(level >= 10){
 				// Integer division already floors. Level 47 gives d1 = 4 and d2 = 7.
 				int d1 = Mathf.FloorToInt(level/10);
@@ -59,7 +59,7 @@ public class StageStart : MonoBehaviour {
 		yield return new WaitForSeconds(1.8f);
 		stageAnim.Play("clear");
 		stageMesh.enabled = false;
-		if(!isEndlessModel){
+		if(!isEndLessScene){
 			numberAnim1.Play("clear");
 			numberMesh1.enabled = false;
 			if(level >= 10){

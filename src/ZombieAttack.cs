@@ -18,13 +18,13 @@ public class ZombieAttack : MonoBehaviour
 	/// </summary>
 	float damageAI;
 	GameDataManager gameDataManager;
-	bool isEndLessModel;
+	bool isEndLessScene;
 	void Start()
 	{
 		//获得对象的Transform属性
 		playerTransform = GameObject.FindWithTag("Player").transform;
 		gameDataManager=GameObject.FindWithTag("GameDataManager").GetComponent<GameDataManager>();
-		isEndLessModel=gameDataManager.gameData.endLessScene;
+		isEndLessScene=gameDataManager.gameData.endLessScene;
 		thisTransform = transform;
 	}
 
@@ -42,7 +42,7 @@ public class ZombieAttack : MonoBehaviour
 			thisTransform.parent.audio.PlayOneShot(attackAudio);
 			
 			float tempHarmNumber;
-			if(isEndLessModel)
+			if(isEndLessScene)
 			{
 				// Zero until EnemyDamage has been received.
 				tempHarmNumber=damageAI;
