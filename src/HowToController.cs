@@ -34,7 +34,7 @@ public class HowToController : MonoBehaviour
 			"tip11",
 			"end"
 		};
-		for (int i = 0; i < 11; i++)
+		for (int i = 0; i < this.tipNames.Length; i++)
 		{
 			base.animation[this.tipNames[i]].layer = 0;
 		}
@@ -42,8 +42,8 @@ public class HowToController : MonoBehaviour
 
 	private void NextTip()
 	{
-		this.t++;
-		if (this.t >= 11)
+		this.tipIndex++;
+		if (this.tipIndex >= this.tipNames.Length)
 		{
 			this.gameDataManager.gameData.TutorialPlayed = 1;
 			if (this.TutorialBackToMenu == 1)
@@ -58,7 +58,7 @@ public class HowToController : MonoBehaviour
 		}
 		else
 		{
-			this.animationTarget.Play(this.tipNames[this.t]);
+			this.animationTarget.Play(this.tipNames[this.tipIndex]);
 		}
 	}
 
@@ -66,7 +66,7 @@ public class HowToController : MonoBehaviour
 
 	private GameDataManager gameDataManager;
 
-	private int t;
+	private int tipIndex;
 
 	private string[] tipNames;
 
