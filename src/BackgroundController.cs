@@ -45,18 +45,18 @@ public class BackgroundController : MonoBehaviour {
 	private void LoadBackGround(){
 		if(!gameDataManager.gameData.endLessScene){
 			if(level>=0&&level<=4){
-				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/SteelmakingSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/SteelmakingSceneWall",typeof(GameObject)));
 				// Each theme has its own wall spacing, and the endless branch repeats the same
 				// prefab and step pairs, so change both together.
 				step=18.0f;
 			}else if(level>=5&&level<=9){
-				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/StarBattleSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/StarBattleSceneWall",typeof(GameObject)));
 				step=20.0f;
 			}else if(level>=10&&level<=14){
-				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/RuinsSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/RuinsSceneWall",typeof(GameObject)));
 				step=35.9f;
 			}else if(level>=15&&level<=19){
-				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject)));
 				step=36.0f;
 			}
 		}else{
@@ -65,23 +65,23 @@ public class BackgroundController : MonoBehaviour {
 			int flag = Random.Range(0,4);
 			switch(flag){
 			case 0:
-				GameObject tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/SteelmakingSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/SteelmakingSceneWall",typeof(GameObject)));
 				step=18.0f;
 				break;
 			case 1:
-				tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/StarBattleSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/StarBattleSceneWall",typeof(GameObject)));
 				step=20.0f;
 				break;
 			case 2:
-				tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/RuinsSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/RuinsSceneWall",typeof(GameObject)));
 				step=35.9f;
 				break;
 			case 3:
-				tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject)));
 				step=36.0f;
 				break;
 			default:
-				tempBackgroundGameObject = Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("BackGround/AncientCastleSceneWall",typeof(GameObject)));
 				step=36.0f;
 				break;
 			}

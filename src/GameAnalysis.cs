@@ -57,7 +57,6 @@ public class GameAnalysis : MonoBehaviour
 	//银联购买的时候定义发起购买的对应的统计时间
 	public static void VISAPurchaseStart(string SKU)
 	{
-		string Sku = SKU.Substring(12);
 		// The amount is read from character 16 onward, so the event name matches the
 		// "coin_<amount>" name that GamePurchaseEnd uses; a shorter SKU or non-digits there throw.
 		int pay_coin_num = int.Parse(SKU.Substring(16));

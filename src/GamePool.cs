@@ -42,7 +42,7 @@ public class GamePool : MonoBehaviour {
 			}
 		}
 		if (obj == null) {
-			obj = Instantiate(prefab) as GameObject;
+			obj = Instantiate(prefab);
 			list.Add(obj);
 		}
 		obj.transform.position = position;

@@ -12,7 +12,7 @@ public class GoogleIAP : MonoBehaviour
 
 	private void OnProcessingConsumeProduct(GooglePurchaseTemplate purchase) 
 	{
-		Debug.Log((object)"Purchased success.");
+		Debug.Log("Purchased success.");
 		base.gameObject.SendMessage("VISAPurchaseSuccessHandler", purchase.SKU);
 	}
 

@@ -36,7 +36,6 @@ public class HighestScoreScene : MonoBehaviour
 			this.newRecord.gameObject.SetActive(true);
 			this.highestAnim.Play("highestscore");
 		}
-		yield break;
 	}
 
 	private void Update()
@@ -57,7 +56,6 @@ public class HighestScoreScene : MonoBehaviour
 		iTween.ScaleTo(this.firstRecord, Vector3.one * 1.5f, 0.5f);
 		yield return new WaitForSeconds(0.1f);
 		iTween.ScaleTo(this.firstRecord, Vector3.one, 0.2f);
-		yield break;
 	}
 
 	private IEnumerator SecondRecord()
@@ -68,7 +66,6 @@ public class HighestScoreScene : MonoBehaviour
 		iTween.ScaleTo(this.secondRecord, Vector3.one * 1.5f, 0.5f);
 		yield return new WaitForSeconds(0.1f);
 		iTween.ScaleTo(this.secondRecord, Vector3.one, 0.2f);
-		yield break;
 	}
 
 	private IEnumerator ThirdRecord()
@@ -79,7 +76,6 @@ public class HighestScoreScene : MonoBehaviour
 		iTween.ScaleTo(this.thirdRecord, Vector3.one * 1.5f, 0.5f);
 		yield return new WaitForSeconds(0.1f);
 		iTween.ScaleTo(this.thirdRecord, Vector3.one, 0.2f);
-		yield break;
 	}
 
 	private void DistanceDisplay(UISprite[] uisprite, int distanceRecord,string spritePrefix)

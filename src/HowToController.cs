@@ -12,7 +12,6 @@ public class HowToController : MonoBehaviour
 	private IEnumerator EnableControl()
 	{
 		yield return new WaitForSeconds(1f);
-		yield break;
 	}
 
 	private void Start()
