@@ -82,11 +82,11 @@ public class GoogleIAP : MonoBehaviour
 
 	public void Init()
 	{
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct("zergshuntjd.coin10000");
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct("zergshuntjd.coin30000");
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct("zergshuntjd.coin50000");
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct("zergshuntjd.coin100000");
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct("zergshuntjd.coin300000");
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct(GoogleIAP.SKU_ITEMCOIN_ONE);
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct(GoogleIAP.SKU_ITEMCOIN_TWO);
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct(GoogleIAP.SKU_ITEMCOIN_THREE);
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct(GoogleIAP.SKU_ITEMCOIN_FOUR);
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.addProduct(GoogleIAP.SKU_ITEM_COIN_FIVE);
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_product_purchased", new DataEventHandlerFunction(this.OnProductPurchased));
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_product_consumed", new DataEventHandlerFunction(this.OnProductConsumed));
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_billing_setup_finished", new DataEventHandlerFunction(this.OnBillingConnected));

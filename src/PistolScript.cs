@@ -62,7 +62,7 @@ public class PistolScript :MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.2f);
 		Transform bullet= gamePool.InitializePistolBullet(bulletPos.position).transform;
-		bullet.localScale = new Vector3(1,1,1);
+		bullet.localScale = Vector3.one;
 		// Shell is pushed sideways with the grandparent's x scale and upward, each component 10 to
 		// 15; the integer range -5 to 4 shifts the force point in x.
 		bullet.rigidbody.AddForceAtPosition(

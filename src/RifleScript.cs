@@ -55,7 +55,7 @@ public class RifleScript :MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.2f);
 		Transform bullet= gamePool.InitializeRifleBullet(bulletPos.position).transform;
-		bullet.localScale = new Vector3(1,1,1);
+		bullet.localScale = Vector3.one;
 		// Shell force scales with the grandparent's x scale sideways and is always upward, each
 		// component 10 to 15.
 		bullet.rigidbody.AddForceAtPosition(

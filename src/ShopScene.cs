@@ -55,11 +55,11 @@ public class ShopScene : MonoBehaviour {
 
 		
 		skuArray = new string[] {
-			"zergshuntjd.coin10000",
-			"zergshuntjd.coin30000",
-			"zergshuntjd.coin50000",
-			"zergshuntjd.coin100000",
-			"zergshuntjd.coin300000"
+			GoogleIAP.SKU_ITEMCOIN_ONE,
+			GoogleIAP.SKU_ITEMCOIN_TWO,
+			GoogleIAP.SKU_ITEMCOIN_THREE,
+			GoogleIAP.SKU_ITEMCOIN_FOUR,
+			GoogleIAP.SKU_ITEM_COIN_FIVE
 		};
 		
 
