@@ -12,7 +12,6 @@ public class GameData  {
 	public int levelsum;
 	//level1
 	public int level ;
-	//work1
 	public int money;
 	//array[1,2,3,4,5,6,7,8]
 	//index=0  1.9鳄嘴枪  2.MP5  3.沙鹰  4.AK47 5.RPD 6.BIZON 7.M870 8.M82-A3 9.XM8 10.绿色火箭炮
@@ -20,12 +19,10 @@ public class GameData  {
 	public int[] weapon= new int[]{2,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1} ;
 	
 	
-	//work2
 	//timeSkill
 	public int bullet_time_level;
 	public int chronosphere_level;
 	
-	//work3
 	//upgrade
 	public int health_level;
 	public int fireRate_level;
@@ -33,7 +30,6 @@ public class GameData  {
 	public int harm_level;
 	
 	public int dollar_level;
-	//work4
 	//HINT
 	public int hint1;
 	public int hint2;

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11, 12, 15, 16, 17 and 21: the game scene driven by keys, taps, touches and the
-/// messages its buttons send.</summary>
+/// <summary>The game scene's moving, weapons, skills, pause, back key and hints, driven by keys,
+/// taps, touches and the messages its buttons send.</summary>
 public class GameSceneTests : WorldTest {
 	/// <summary>Records the damage that reaches its object.</summary>
 	class DamageProbe : MonoBehaviour {
